@@ -85,6 +85,27 @@ namespace ManyToMany.Model.DML
             InsertWithData(newProductID, newSupplierID);
         }
 
+        public List<DTOGenericObject> GetProductBySupplier(long supplierID)
+        {
+            using (conn)
+            {
+                return conn.Supplier.Where(s => s.SupplierID == supplierID)
+                    .SelectMany(s => s.Product)
+                    .Select(p => new DTOGenericObject { ID = p.ProductID, Name = p.ProductName })
+                    .ToList();
+            }
+        }
+
+        public List<DTOGenericObject> GetSupplierByProduct(long productID)
+        {
+            using (conn)
+            {
+                return conn.Product.Where(p => p.ProductID == productID)
+                    .SelectMany(p => p.Supplier)
+                    .Select(s => new DTOGenericObject { ID = s.SupplierID, Name = s.SupplierName })
+                    .ToList();
+            }
+        }
 
 
     }
