@@ -55,6 +55,7 @@ namespace ManyToMany.Tests
         {
             var page = SitePage.Get().Add(product, supplier);
 
+            page.Post("0", page.Id(supplier), "BTRemove", "Unlink");
             page.Post(page.Id(product), page.Id(supplier), "BTRemove", "Unlink");
             Assert.Empty(SitePage.Get().Post(page.Id(product), "0", "__EVENTTARGET", "DDProduct").Rows());
         }

@@ -65,11 +65,11 @@ namespace ManyToMany.Model.DML
         {
             using (conn)
             {
-                // If no product matches, prod is null and the Remove below throws.
+                // If no product matches, prod is null and there is no link to remove.
                 var prod = conn.Product.FirstOrDefault(p => p.ProductID == productID);
                 var sup = conn.Supplier.FirstOrDefault(s => s.SupplierID == supplierID);
 
-                prod.Supplier.Remove(sup);
+                prod?.Supplier.Remove(sup);
                 conn.SaveChanges();
             }
         }
