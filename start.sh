@@ -3,10 +3,10 @@
 # with fastcgi-mono-server4 behind nginx until Ctrl-C or SIGTERM.
 set -e
 cd "$(dirname "$0")"
-site="$PWD/002_ManyToManyUIWeb/src"
-dotnet build 002_ManyToManyUIWeb/ManyToManyUIWeb.csproj
+site="$PWD/ManyToMany.UI.Web/src"
+dotnet build ManyToMany.UI.Web/ManyToManyUIWeb.csproj
 mkdir -p "$site/App_Data" obj
-[ -f "$site/App_Data/ManyToMany.db" ] || sqlite3 "$site/App_Data/ManyToMany.db" < 001_ManyToManyModel/src/ManyToManyModel.sql
+[ -f "$site/App_Data/ManyToMany.db" ] || sqlite3 "$site/App_Data/ManyToMany.db" < ManyToMany.Model/src/ManyToManyModel.sql
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 trap 'exit 0' INT TERM
 fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 &

@@ -85,7 +85,7 @@ namespace ManyToMany.Tests
         public void UpdateRelationshipMovesALink()
         {
             AppDomain.CurrentDomain.SetData("DataDirectory",
-                Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_ManyToManyUIWeb/src/App_Data")));
+                Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../ManyToMany.UI.Web/src/App_Data")));
             var moved = new Product { ProductName = product };
             var shared = new Supplier { SupplierName = supplier };
             var other = new Product { ProductName = "P" + Guid.NewGuid() };
